@@ -1,0 +1,6 @@
+/// <summary>
+/// Type marker only; Enemy.SetEnemyType reads it as "Fatty".
+/// </summary>
+public class Fatty : Enemy
+{
+}

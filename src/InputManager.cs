@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no behavior.
+/// </summary>
+public class InputManager : MonoBehaviour
+{
+    // Use this for initialization
+    void Start ()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update ()
+    {
+
+    }
+}
