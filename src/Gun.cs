@@ -3,14 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityStandardAssets.Characters.FirstPerson;
 
-public enum WEAPON
-{
-    SHOCKGUN,
-    TELEPORTER,
-    SCANNER,
-    BLASTER
-}
-
 /// <summary>
 /// Drives all four gun modes from one Update loop; number keys 1 to 4 pick the mode and the mouse
 /// buttons fire it.
