@@ -83,8 +83,7 @@ public class Host
                 {
                     return "no visible button " + rest + "\n";
                 }
-                button.onClick.Invoke();
-                Engine.Frame();
+                Engine.Frame(button.onClick.Invoke);
                 return "";
             case "drag":
                 return Drag(w);
@@ -158,10 +157,12 @@ public class Host
             return "drag takes two slots, 0 to " + (slots.Count - 1) + "\n";
         }
         GameObject dragged = slots[a];
-        dragged.GetComponent<IBeginDragHandler>().OnBeginDrag(Pointer(slots[a]));
-        dragged.GetComponent<IDragHandler>().OnDrag(Pointer(slots[b]));
-        dragged.GetComponent<IEndDragHandler>().OnEndDrag(Pointer(slots[b]));
-        Engine.Frame();
+        Engine.Frame(() =>
+        {
+            dragged.GetComponent<IBeginDragHandler>().OnBeginDrag(Pointer(slots[a]));
+            dragged.GetComponent<IDragHandler>().OnDrag(Pointer(slots[b]));
+            dragged.GetComponent<IEndDragHandler>().OnEndDrag(Pointer(slots[b]));
+        });
         return "";
     }
 

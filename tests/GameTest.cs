@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using System.Reflection;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -10,18 +12,24 @@ using Xunit;
 /// </summary>
 public abstract class GameTest : IDisposable
 {
+    static readonly FieldInfo[] stats = typeof(GAMESTATS).GetFields();
+    static readonly object[] startStats = stats.Select(f => f.GetValue(null)).ToArray();
+
     protected Host host;
 
     protected GameTest()
     {
         System.Globalization.CultureInfo.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
-        typeof(GAMESTATS).TypeInitializer.Invoke(null, null);
+        for (int i = 0; i < stats.Length; i++)
+        {
+            stats[i].SetValue(null, startStats[i] is IList ? Activator.CreateInstance(stats[i].FieldType) : startStats[i]);
+        }
         host = new Host();
     }
 
     public void Dispose()
     {
-        Assert.Empty(Engine.errors);
+        Assert.True(Engine.errors.Count == 0, string.Join("\n", Engine.errors));
     }
 
     protected string Do(params string[] commands) => string.Concat(commands.Select(host.Do));
@@ -36,7 +44,7 @@ public abstract class GameTest : IDisposable
 
     protected static int Amount(string item) => Inventory.GetAmountOfItemByName(item);
 
-    protected void Forest() => Do("press Start", "goto -8 0 -4", "look LevelTraveler", "e", "press Forest", "press Go");
+    protected void Forest() => Do("press Start", "goto -8 0 -4", "look LevelTraveler", "e", "press Forest", "press Go", "wait 0.1");
 
     protected static Enemy Enemy(string kind) => FindAll<Enemy>().First(e => e.enemyType == kind);
 
