@@ -191,10 +191,8 @@ public static class World
         Building<Synthesizer>("Synthesizer", 0, 8);
         Market market = Building<Market>("Market", -8, 8);
         UIManager ui = UnityEngine.Object.FindObjectOfType<UIManager>();
-        Press("Buy", ui.marketPanel, () => market.ButtonPopulateBuySell(true));
-        Press("Sell", ui.marketPanel, () => market.ButtonPopulateBuySell(false));
-        ui.buttonBuy = ui.marketPanel.transform.GetChild(ui.marketPanel.transform.childCount - 2).gameObject;
-        ui.buttonSell = ui.marketPanel.transform.GetChild(ui.marketPanel.transform.childCount - 1).gameObject;
+        ui.buttonBuy = Press("Buy", ui.marketPanel, () => market.ButtonPopulateBuySell(true)).gameObject;
+        ui.buttonSell = Press("Sell", ui.marketPanel, () => market.ButtonPopulateBuySell(false)).gameObject;
         Building<LevelTraveler>("LevelTraveler", -8, -8);
         Building<ResearchPod>("ResearchPod", 8, -14);
 

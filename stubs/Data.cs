@@ -47,7 +47,6 @@ namespace UnityEngine
         }
 
         public void SetColor(string name, Color value) => colors[name] = value;
-        public Color GetColor(string name) => colors.TryGetValue(name, out Color value) ? value : Color.black;
     }
 
     public class Renderer : Component

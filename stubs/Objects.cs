@@ -39,8 +39,6 @@ namespace UnityEngine
 
         internal Object CloneShallow() => (Object)MemberwiseClone();
 
-        public static T Instantiate<T>(T original) where T : Object => Engine.Clone(original, null, null, null, false);
-
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object =>
             Engine.Clone(original, null, position, rotation, true);
 
@@ -74,10 +72,6 @@ namespace UnityEngine
         bool active = true;
 
         public string tag = "Untagged";
-
-        public GameObject() : this("New Game Object")
-        {
-        }
 
         public GameObject(string name)
         {
