@@ -31,6 +31,18 @@ public class Host
     /// </summary>
     public string Do(string line)
     {
+        try
+        {
+            return Run(line);
+        }
+        catch (FormatException)
+        {
+            return "not a number in: " + line.Trim() + "\n";
+        }
+    }
+
+    string Run(string line)
+    {
         string[] w = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
         if (w.Length == 0)
         {
