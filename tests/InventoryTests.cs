@@ -53,6 +53,14 @@ public class InventoryTests : GameTest
         Do("drag 0 1");
         Assert.Equal(new[] { "Wheat", "Carrot" }, GAMESTATS.items.Select(i => i.itemName));
         Assert.Contains("slot0Name: Wheat", Do("show"));
+
+        // The hotbar has no gaps, so a drop on an empty slot swaps nothing; the error is logged and the game goes on.
+        Do("drag 0 4");
+        Assert.Single(Engine.errors);
+        Engine.errors.Clear();
+        Assert.Equal(new[] { "Wheat", "Carrot" }, GAMESTATS.items.Select(i => i.itemName));
+        Do("drag 0 1");
+        Assert.Contains("slot0Name: Carrot", Do("show"));
     }
 
     [Fact]
