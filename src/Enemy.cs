@@ -182,16 +182,16 @@ public class Enemy : MonoBehaviour
                 // set on both sides so they walk toward each other.
                 if (inLoveEnemy == null)
                 {
-                    var hits = Physics.SphereCastAll(transform.position, 5f, new Vector3(1, 1, 1));
+                    var hits = Physics.OverlapSphere(transform.position, 5f);
                     foreach (var hit in hits)
                     {
-                        if (hit.collider.GetComponentInParent<Enemy>() &&
-                        hit.collider.GetComponentInParent<Enemy>() != GetComponent<Enemy>() &&
-                        hit.collider.GetComponentInParent<Enemy>().enemyType == enemyType &&
-                        hit.collider.GetComponentInParent<Enemy>().inLove)
+                        if (hit.GetComponentInParent<Enemy>() &&
+                        hit.GetComponentInParent<Enemy>() != GetComponent<Enemy>() &&
+                        hit.GetComponentInParent<Enemy>().enemyType == enemyType &&
+                        hit.GetComponentInParent<Enemy>().inLove)
                         {
-                            inLoveEnemy = hit.collider.GetComponentInParent<Enemy>().gameObject;
-                            hit.collider.GetComponentInParent<Enemy>().inLoveEnemy = gameObject;
+                            inLoveEnemy = hit.GetComponentInParent<Enemy>().gameObject;
+                            hit.GetComponentInParent<Enemy>().inLoveEnemy = gameObject;
                             break;
                         }
                     }
@@ -200,11 +200,11 @@ public class Enemy : MonoBehaviour
                 {
                     direction = inLoveEnemy.transform.position - characterController.transform.position;
                     InloveMovement(direction);
-                    // Touching the partner within a 1-unit cast spawns one baby, then both leave
+                    // Touching the partner within 1 unit spawns one baby, then both leave
                     // love mode; the partner check avoids resetting it twice.
-                    if (Physics.SphereCast(transform.position, 1, new Vector3(1, 1, 1), out var hit2))
+                    foreach (var hit2 in Physics.OverlapSphere(transform.position, 1))
                     {
-                        if (hit2.transform.gameObject == inLoveEnemy)
+                        if (hit2.GetComponentInParent<Enemy>() && hit2.GetComponentInParent<Enemy>().gameObject == inLoveEnemy)
                         {
                             gun.CreateBabyZombie(transform.position, this);
                             if (inLoveEnemy.GetComponent<Enemy>().inLove)

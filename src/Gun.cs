@@ -537,7 +537,7 @@ public class Gun : MonoBehaviour
                 // seconds by AutoKill.
                 if(hitObject.GetComponentInChildren<DigitalRuby.LightningBolt.LightningBoltScript>() == null)
                 {
-                    GameObject shockFieldObject = Instantiate(shockField, hitObject.transform.position, new Quaternion(0, 0, 0, 0), hitObject.transform);
+                    GameObject shockFieldObject = Instantiate(shockField, hitObject.transform.position, Quaternion.identity, hitObject.transform);
                     shockFieldObject.transform.localPosition = new Vector3(-0.473f, 2f, -1.89f);
                     shockFieldObject.AddComponent<AutoKill>();
                     shockFieldObject.GetComponent<AutoKill>().seconds = 3f;

@@ -63,11 +63,12 @@ public class InventoryDrag : MonoBehaviour
 		g.transform.position = draggedStartPos;
 		g.transform.SetParent (oldParent.transform);
 		dragging = false;
+		switchItems = false;
 	}
 
 	/// <summary>
-	/// Only the first slot entered after a drag begins triggers a swap; switchItems is re-armed
-	/// only by the next OnBeginDrag.
+	/// Only the first slot entered during a drag triggers a swap; switchItems is re-armed only by
+	/// the next OnBeginDrag and dropped at OnEndDrag.
 	/// </summary>
 	public void MouseEnter (GameObject g)
 	{

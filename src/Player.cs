@@ -139,11 +139,13 @@ public class Player : MonoBehaviour
                         }
                     }
                 }
-                else
+                else if (uiManager.synthesizerPanel.activeInHierarchy)
                 {
-                    // Looking away from the synthesizer closes its panel without restoring
-                    // movement or the cursor.
+                    // Looking away from the synthesizer closes its panel and restores movement
+                    // and the cursor.
                     uiManager.synthesizerPanel.SetActive(false);
+                    inventoryDrag.synthesizing = false;
+                    SetFirstPersonControllerActive(true);
                 }
             }
 
@@ -297,8 +299,9 @@ public class Player : MonoBehaviour
             if (uiManager.inventoryPanel.activeInHierarchy)
             {
                 uiManager.inventoryPanel.SetActive(false);
-                // Closing the inventory hides the cursor but leaves its lock state unchanged.
+                // Closing the inventory hides and locks the cursor again.
                 Cursor.visible = false;
+                Cursor.lockState = CursorLockMode.Locked;
                 fpc.enabled = true;
             }
             else

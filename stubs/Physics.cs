@@ -184,7 +184,7 @@ namespace UnityEngine
             return tmin;
         }
 
-        static List<RaycastHit> Cast(Vector3 origin, Vector3 direction, float radius, float maxDistance)
+        static List<RaycastHit> Cast(Vector3 origin, Vector3 direction, float maxDistance)
         {
             Vector3 dir = direction.normalized;
             List<RaycastHit> hits = new List<RaycastHit>();
@@ -195,7 +195,7 @@ namespace UnityEngine
                 {
                     continue;
                 }
-                float t = Enter(origin, dir, b, Vector3.one * radius, maxDistance);
+                float t = Enter(origin, dir, b, Vector3.zero, maxDistance);
                 if (t >= 0)
                 {
                     hits.Add(new RaycastHit { collider = c, distance = t, point = origin + dir * t });
@@ -209,18 +209,23 @@ namespace UnityEngine
 
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
         {
-            hitInfo = Cast(origin, direction, 0, maxDistance).FirstOrDefault();
+            hitInfo = Cast(origin, direction, maxDistance).FirstOrDefault();
             return hitInfo.collider != null;
         }
 
-        public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hitInfo)
-        {
-            hitInfo = Cast(origin, direction, radius, float.PositiveInfinity).FirstOrDefault();
-            return hitInfo.collider != null;
-        }
-
-        public static RaycastHit[] SphereCastAll(Vector3 origin, float radius, Vector3 direction) =>
-            Cast(origin, direction, radius, float.PositiveInfinity).ToArray();
+        /// <summary>
+        /// Every collider whose box comes within radius of the point, the caller's own included.
+        /// </summary>
+        public static Collider[] OverlapSphere(Vector3 position, float radius) =>
+            All().Where(c =>
+            {
+                Vector3 gap = Vector3.zero;
+                for (int i = 0; i < 3; i++)
+                {
+                    gap[i] = System.Math.Max(0, System.Math.Max(c.bounds.min[i] - position[i], position[i] - c.bounds.max[i]));
+                }
+                return gap.magnitude <= radius;
+            }).ToArray();
 
         /// <summary>
         /// Moves each awake non-kinematic body by its velocity and gravity, sweeping its colliders; at the

@@ -61,6 +61,13 @@ public class InventoryTests : GameTest
         Assert.Equal(new[] { "Wheat", "Carrot" }, GAMESTATS.items.Select(i => i.itemName));
         Do("drag 0 1");
         Assert.Contains("slot0Name: Carrot", Do("show"));
+
+        // A drag that ends over no slot leaves no swap armed for a later hover.
+        InventoryDrag drag = Find<InventoryDrag>();
+        drag.OnBeginDrag(UI.inventorySlots[0]);
+        drag.OnEndDrag(UI.inventorySlots[0]);
+        drag.MouseEnter(UI.inventorySlots[1]);
+        Assert.Equal(new[] { "Carrot", "Wheat" }, GAMESTATS.items.Select(i => i.itemName));
     }
 
     [Fact]
