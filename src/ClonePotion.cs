@@ -8,7 +8,7 @@ public class ClonePotion : UsableItem
 
     void Start()
     {
-        gun = FindObjectOfType<Gun>() as Gun;
+        gun = FindObjectOfType<Gun>();
     }
 
     void Update()

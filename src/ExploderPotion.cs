@@ -11,7 +11,7 @@ public class ExploderPotion : UsableItem
 
     void Start()
     {
-        gun = FindObjectOfType<Gun>() as Gun;
+        gun = FindObjectOfType<Gun>();
         explosionRadius = this.GetComponent<SphereCollider>();
     }
 

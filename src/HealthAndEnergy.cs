@@ -13,7 +13,7 @@ public class HealthAndEnergy : MonoBehaviour
 
     void Start()
     {
-        uiManager = FindObjectOfType<UIManager>() as UIManager;
+        uiManager = FindObjectOfType<UIManager>();
     }
 
     void Update()

@@ -19,11 +19,11 @@ public class Player : MonoBehaviour
 
     void Start()
     {
-        inventory = FindObjectOfType<Inventory>() as Inventory;
-        inventoryDrag = FindObjectOfType<InventoryDrag>() as InventoryDrag;
-        gun = FindObjectOfType<Gun>() as Gun;
-        fpc = this.GetComponent<FirstPersonController>() as FirstPersonController;
-        uiManager = FindObjectOfType<UIManager>() as UIManager;
+        inventory = FindObjectOfType<Inventory>();
+        inventoryDrag = FindObjectOfType<InventoryDrag>();
+        gun = FindObjectOfType<Gun>();
+        fpc = this.GetComponent<FirstPersonController>();
+        uiManager = FindObjectOfType<UIManager>();
         // The pickup sound plays through the gun's AudioSource, so the gun needs one.
         audioSource = gun.gameObject.GetComponent<AudioSource>();
         DisablePanels();

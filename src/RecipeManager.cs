@@ -31,7 +31,7 @@ public class RecipeManager : MonoBehaviour
 
     void Start()
     {
-        inventory = FindObjectOfType<Inventory>() as Inventory;
+        inventory = FindObjectOfType<Inventory>();
 
         // Recipes and item sprites are loaded from Resources folders, and they are matched to
         // items by name.
@@ -60,9 +60,9 @@ public class RecipeManager : MonoBehaviour
 
             // GetComponentInChildren also searches the root, so this may return the button's own
             // Image.
-            Image image = recipeButton.GetComponentInChildren<Image>() as Image;
+            Image image = recipeButton.GetComponentInChildren<Image>();
 
-            Text btnText = recipeButton.GetComponentInChildren<Text>() as Text;
+            Text btnText = recipeButton.GetComponentInChildren<Text>();
             btnText.text = r.itemResult.itemName;
 
             // The lambda reads btnText, a fresh variable on each pass, so each button keeps its

@@ -21,7 +21,7 @@ public class Soil : MonoBehaviour
 
     void Start()
     {
-        gameManager = FindObjectOfType<GameManager>() as GameManager;
+        gameManager = FindObjectOfType<GameManager>();
 
         GeneratePlants();
 

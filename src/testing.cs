@@ -16,8 +16,8 @@ public class Testing : MonoBehaviour
 
     void Start()
     {
-        inventory = FindObjectOfType<Inventory>() as Inventory;
-        player = FindObjectOfType<Player>() as Player;
+        inventory = FindObjectOfType<Inventory>();
+        player = FindObjectOfType<Player>();
 
         // Dev testing is always switched on in the editor, whatever the inspector says.
         if (Application.isEditor)
