@@ -358,10 +358,9 @@ public class Gun : MonoBehaviour
                 {
                     GameObject itemObj = Instantiate(item, shootPoint.transform.position, Quaternion.identity);
                     itemObj.AddComponent<Rigidbody>();
-                    Vector3 force = new Vector3(Camera.main.transform.forward.x, Camera.main.transform.forward.y, Camera.main.transform.forward.z);
                     // The camera's forward is a unit vector, so the throw force has magnitude 2000
                     // in the look direction.
-                    itemObj.GetComponent<Rigidbody>().AddForce(force * 2000);
+                    itemObj.GetComponent<Rigidbody>().AddForce(Camera.main.transform.forward * 2000);
 
                     inventory.RemoveItem(inventory.selectedSlot);
                     break;
@@ -572,7 +571,7 @@ public class Gun : MonoBehaviour
                         cloned.CloneZombie(hitObject.GetComponentInParent<Enemy>());
                         GAMESTATS.zombiesCaptured.Add(cloned);
 
-                        GameObject teleportEff = Instantiate(teleportEffectCause, hitObject.transform.position, Quaternion.identity);
+                        Instantiate(teleportEffectCause, hitObject.transform.position, Quaternion.identity);
 
                         Destroy(hitObject.GetComponentInParent<Enemy>().gameObject);
                     }

@@ -28,7 +28,7 @@ public class Inventory : MonoBehaviour
 
         foreach (GameObject prefab in prefabs)
         {
-            itemsDatabse.Add(prefab.gameObject);
+            itemsDatabse.Add(prefab);
 
         }
 

@@ -58,10 +58,6 @@ public class RecipeManager : MonoBehaviour
         {
             GameObject recipeButton = Instantiate(recipeButtonPrefab, recipeScrollViewContent.transform, false);
 
-            // GetComponentInChildren also searches the root, so this may return the button's own
-            // Image.
-            Image image = recipeButton.GetComponentInChildren<Image>();
-
             Text btnText = recipeButton.GetComponentInChildren<Text>();
             btnText.text = r.itemResult.itemName;
 
