@@ -139,7 +139,7 @@ public class BaseTests : GameTest
         Assert.Contains("farmingCropName: Wheat", Do("show"));
         ItemPickup[] plants = FindAll<ItemPickup>().Where(i => i.itemName == "Wheat").ToArray();
         Assert.InRange(plants.Length, 3, 11);
-        Assert.Empty(FindAll<ItemPickup>().Where(i => i.itemName == "Carrot"));
+        Assert.DoesNotContain(FindAll<ItemPickup>(), i => i.itemName == "Carrot");
         Do("wait 60");
         Assert.All(plants, p => Assert.True(p.canPickup));
     }

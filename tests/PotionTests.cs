@@ -77,7 +77,7 @@ public class PotionTests : GameTest
         Assert.NotNull(zombies[0].inLoveEffect);
         Throw("LovePotion", zombies[1]);
         Do("wait 5");
-        Enemy baby = Assert.Single(FindAll<Enemy>().Where(e => e.isChild && e.age == 0));
+        Enemy baby = Assert.Single(FindAll<Enemy>(), e => e.isChild && e.age == 0);
         Assert.Equal("Zombie", baby.enemyType);
         Assert.All(zombies, z => Assert.False(z.inLove));
         Assert.Equal(6, FindAll<Enemy>().Length);
