@@ -38,11 +38,11 @@ public class InventorySlot : MonoBehaviour,IBeginDragHandler,IEndDragHandler,IDr
 	public void OnBeginDrag (PointerEventData eventData)
 	{
 		dragItem = null;
-		List<GameObject> g = eventData.hovered;
+		List<GameObject> hovered = eventData.hovered;
 
-		for (int x = 0; x < g.Count - 1; x++) {
-			if (g [x].tag == "inventorySlot") {
-				dragItem = g [x];
+		for (int x = 0; x < hovered.Count - 1; x++) {
+			if (hovered [x].tag == "inventorySlot") {
+				dragItem = hovered [x];
 				dragItemInitialPos = dragItem.transform.position;
 
 			}
@@ -64,11 +64,11 @@ public class InventorySlot : MonoBehaviour,IBeginDragHandler,IEndDragHandler,IDr
 	public void OnEndDrag (PointerEventData eventData)
 	{
 		switchItem = null;
-		List<GameObject> g = eventData.hovered;
+		List<GameObject> hovered = eventData.hovered;
 
-		for (int x = 0; x < g.Count - 1; x++) {
-			if (g [x].tag == "inventorySlot" && g [x] != dragItem) {
-				switchItem = g [x];
+		for (int x = 0; x < hovered.Count - 1; x++) {
+			if (hovered [x].tag == "inventorySlot" && hovered [x] != dragItem) {
+				switchItem = hovered [x];
 				switchItemInitialPos = switchItem.transform.position;
 
 			}

@@ -21,21 +21,21 @@ public class ResearchData : MonoBehaviour
 	{
 		if (updateCount <= 0) {
 
-			string z = uiManager.researchDataPanelDropDown.options [uiManager.researchDataPanelDropDown.value].text;
+			string creature = uiManager.researchDataPanelDropDown.options [uiManager.researchDataPanelDropDown.value].text;
 
 			// Matching is by the option's display text, so renaming a dropdown option makes this
 			// panel stop updating.
-			if (z == "Zombie") {
+			if (creature == "Zombie") {
 				
 				uiManager.researchDataPanelTextReseachAmount.text = GAMESTATS.zombieResearched.ToString ("f0");
 				uiManager.researchDataPanelTextReseachTime.text = GAMESTATS.zombieResearchTime.ToString ("f0");
 
-			} else if (z == "Mummy") {
+			} else if (creature == "Mummy") {
 				
 				uiManager.researchDataPanelTextReseachAmount.text = GAMESTATS.mummyResearched.ToString ("f0");
 				uiManager.researchDataPanelTextReseachTime.text = GAMESTATS.mummyResearchTime.ToString ("f0");
 
-			} else if (z == "Werewolf") {
+			} else if (creature == "Werewolf") {
 				
 				uiManager.researchDataPanelTextReseachAmount.text = GAMESTATS.werewolfResearched.ToString ("f0");
 				uiManager.researchDataPanelTextReseachTime.text = GAMESTATS.werewolfResearchTime.ToString ("f0");
