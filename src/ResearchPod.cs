@@ -66,12 +66,11 @@ public class ResearchPod : MonoBehaviour
         {
             if (e.inCaptivity)
             {
-                Enemy enemy = e;
                 GameObject button = Instantiate(uiManager.prefabButtonResearchPod, uiManager.researchPodScrollContent.transform, false);
                 button.GetComponentInChildren<Text>().text = e.enemyName;
                 button.GetComponent<Button>().onClick.AddListener(() =>
                 {
-                    StartResearch(enemy);
+                    StartResearch(e);
                 });
             }
         }

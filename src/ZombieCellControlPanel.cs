@@ -38,12 +38,11 @@ public class ZombieCellControlPanel : MonoBehaviour
         {
             if (e.inCaptivity && e.cage == cage)
             {
-                Enemy enemy = e;
                 GameObject button = Instantiate(uiManager.zombieCellButtonPrefab, uiManager.zombieCellScrollContent.transform, false);
                 button.GetComponentInChildren<Text>().text = e.enemyName;
                 button.GetComponent<Button>().onClick.AddListener(() =>
                 {
-                    ShowZombie(enemy);
+                    ShowZombie(e);
                 });
             }
         }
